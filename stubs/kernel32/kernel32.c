@@ -409,8 +409,10 @@ int WritePrivateProfileStringA(const char *sec, const char *key,
         else
             changed = 0;
     } else if (has && find_key(&L, s, e, key, &i, &v, &vn)) {
-        free(L.v[i]);                  /* replace in place */
-        L.v[i] = join3(key, "=", val);
+        char *old = L.v[i];            /* replace the value in place, */
+        *strchr(old, '=') = 0;         /* the key keeps its own name */
+        L.v[i] = join3(old, "=", val);
+        free(old);
     } else if (has) {                  /* append, before trailing blanks */
         while (e > s + 1 && is_blank(L.v[e - 1]))
             e--;

@@ -112,6 +112,8 @@ namespace PharmaDoc.Tests
         public static List<Telmetec.xControls.xPanel> Rows => Globals.My.liste_xPanel.ToList();
         public static TextBox Quantity(Telmetec.xControls.xPanel this_Row) => this_Row.Controls.OfType<TextBox>().First();
 
+        static Exception _exError;
+
         /// <summary>
         /// Shows a new main form and runs this_Script once its first paint has opened the list; the
         /// form is closed after it, as Exit does, unless the script closed it. A dialog that no
@@ -119,56 +121,62 @@ namespace PharmaDoc.Tests
         /// </summary>
         public static void Run(Action<frm_Main> this_Script)
         {
-            Exception exError = null;
+            _exError = null;
             Thread th = new Thread(() =>
             {
-                frm_Main frm = Globals.My.frmMain = new frm_Main();
-                bool bStarted = false;
-                int iWaiting = 0;
-                System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 50 };
-                tmr.Tick += (s, e) =>
-                {
-                    Form frmDialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != frm && f.Visible && !_Answered.Contains(f));
-                    if (frmDialog != null)
-                    {
-                        if (_Answers.Count > 0)
-                        {
-                            _Answered.Add(frmDialog);
-                            Action<Form> answer = _Answers.Dequeue();
-                            frmDialog.BeginInvoke((MethodInvoker)(() =>
-                            {
-                                try { answer(frmDialog); }
-                                catch (Exception ex) { exError = exError ?? ex; frmDialog.Close(); }
-                            }));
-                        }
-                        else if (++iWaiting > 100)
-                        {
-                            exError = exError ?? new Exception("Dialog with no answer: " + frmDialog.Text + " / " + Message_Text(frmDialog));
-                            frmDialog.Close();
-                        }
-                        return;
-                    }
-                    iWaiting = 0;
-                    if (!bStarted && Globals.My.binData != null)
-                    {
-                        bStarted = true;
-                        frm.BeginInvoke((MethodInvoker)(() =>
-                        {
-                            try { this_Script(frm); }
-                            catch (Exception ex) { exError = exError ?? ex; }
-                            if (!frm.IsDisposed) frm.Close();
-                        }));
-                    }
-                };
-                tmr.Start();
-                Application.Run(frm);
-                tmr.Dispose();
+                try { Show_Main(this_Script); }
+                catch (Exception ex) { _exError = _exError ?? ex; }
             });
             th.SetApartmentState(ApartmentState.STA);
             th.Start();
             Assert.True(th.Join(120000), "The main form did not close.");
-            if (exError != null) throw new Exception(exError.Message, exError);
+            if (_exError != null) throw new Exception(_exError.Message, _exError);
             Assert.Equal(0, Unanswered);
+        }
+
+        static void Show_Main(Action<frm_Main> this_Script)
+        {
+            frm_Main frm = Globals.My.frmMain = new frm_Main();
+            bool bStarted = false;
+            int iWaiting = 0;
+            System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 50 };
+            tmr.Tick += (s, e) =>
+            {
+                Form frmDialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != frm && f.Visible && !_Answered.Contains(f));
+                if (frmDialog != null)
+                {
+                    if (_Answers.Count > 0)
+                    {
+                        _Answered.Add(frmDialog);
+                        Action<Form> answer = _Answers.Dequeue();
+                        frmDialog.BeginInvoke((MethodInvoker)(() =>
+                        {
+                            try { answer(frmDialog); }
+                            catch (Exception ex) { _exError = _exError ?? ex; frmDialog.Close(); }
+                        }));
+                    }
+                    else if (++iWaiting > 100)
+                    {
+                        _exError = _exError ?? new Exception("Dialog with no answer: " + frmDialog.Text + " / " + Message_Text(frmDialog));
+                        frmDialog.Close();
+                    }
+                    return;
+                }
+                iWaiting = 0;
+                if (!bStarted && Globals.My.binData != null)
+                {
+                    bStarted = true;
+                    frm.BeginInvoke((MethodInvoker)(() =>
+                    {
+                        try { this_Script(frm); }
+                        catch (Exception ex) { _exError = _exError ?? ex; }
+                        if (!frm.IsDisposed) frm.Close();
+                    }));
+                }
+            };
+            tmr.Start();
+            Application.Run(frm);
+            tmr.Dispose();
         }
     }
 }
