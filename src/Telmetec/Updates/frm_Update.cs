@@ -69,6 +69,7 @@ namespace Telmetec.Updates
                 return;
             }
             Globals.My.App.MouseNormal();
+            this.Close();
             Globals.My.App.Restart();
         }
     }
