@@ -439,9 +439,8 @@ namespace Pharma
             {
                 FileInfo fi = new FileInfo(this_File);
                 string sTmp = fi.Name;
-                // Replace swaps every occurrence of the extension text in the name, not only the
-                // final one. With an empty extension the call throws and the method returns null.
-                sTmp = sTmp.Replace(fi.Extension, ".pha");
+                // Only the final extension is changed; a name without one gets ".pha" added.
+                sTmp = System.IO.Path.ChangeExtension(sTmp, ".pha");
                 sTmp = System.IO.Path.Combine(Globals.My.App.Path("commande"), sTmp);
                 // The comparison ignores case, which matches Windows paths, so a file already in
                 // place is not copied onto itself.

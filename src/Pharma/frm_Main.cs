@@ -191,10 +191,12 @@ namespace Pharma
 
 		/// <summary>
 		/// Scrolls one row per wheel notch in either direction. The value is clamped to 0 and to
-		/// Maximum so the scroll bar is never given an out-of-range value.
+		/// Maximum so the scroll bar is never given an out-of-range value. Before the first row is
+		/// built the step is not known, and there is nothing to scroll.
 		/// </summary>
 		void pan_Liste_MouseWheel(object sender, MouseEventArgs e)
 		{
+			if (iScrollV == -1) return;
 			if (e.Delta < 0)
 			{
 				if (pan_Liste.VerticalScroll.Value + iScrollV <= pan_Liste.VerticalScroll.Maximum)
@@ -264,13 +266,16 @@ namespace Pharma
 				foreach (Telmetec.xControls.xPanel xpa_Current in Globals.My.liste_xPanel)
 				{
 					xpa_Current.Dispose();
+					// The row's font, shared by its label and its quantity box.
+					xpa_Current._Labels[0]._Font.Dispose();
 				}
 				Globals.My.liste_xPanel.Clear();
 				Globals.My.liste_Médicaments.Clear();
 			}
 			Globals.My.sCurrent_ID 	= "";
-			// Remembers the current file so that the next start reopens it.
-			Globals.My.Ini.WriteKey("Settings", "File", Globals.My.binData.File);
+			// Remembers the current list so that the next start reopens it. A received order is
+			// not a list, and leaves the remembered one as it is.
+			if (!Globals.My.bDataIsCommande) Globals.My.Ini.WriteKey("Settings", "File", Globals.My.binData.File);
 			if (Globals.My.bDataIsCommande)
 			{
 				this.Text	= Globals.My.App.Name + "  -  Commande [ " + Globals.My.binData.File + " ]";
@@ -355,8 +360,7 @@ namespace Pharma
 					txt_New.Name					= "txt_Médoc_" + i.ToString();
 					txt_New.TextChanged				+= tb_TextChanged;
 					txt_New.Tag						= xpa_New.Name;
-					txt_New.Font					= new Font(xpa_New._Labels[0]._Font.Name, xpa_New._Labels[0]._Font.Size,
-																FontStyle.Regular);
+					txt_New.Font					= xpa_New._Labels[0]._Font;
 					txt_New.Width					= 75;
 					txt_New.Top						= (xpa_New.Height - txt_New.Height)/2;
 					txt_New.Left					= cDecal;
@@ -594,7 +598,7 @@ namespace Pharma
 				{
 					 mi		= new ToolStripMenuItem();
 					 fi		= new FileInfo(f);
-					 mi.Text	= fi.Name.Replace(Globals.My.binData.Extension, "");
+					 mi.Text	= Path.GetFileNameWithoutExtension(fi.Name);
 					 mi.Click	+= cmnu_Open_item_Click;
 					 mi.Tag	= null;
 					 mi.Checked	= (string.Compare(mi.Text, Globals.My.sIni_FileOpen, true) == 0);

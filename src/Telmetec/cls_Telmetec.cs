@@ -27,14 +27,15 @@ namespace Telmetec
             l_Key.SetValue("Name", Globals.My.App.Name);
             l_Key.SetValue("Path", Globals.My.App.Exe);
             l_Key.SetValue("Version", Globals.My.App.Version);
+            l_Key.Close();
         }
 
 
 
         public void Unregister()
         {
-            // DeleteSubKeyTree throws if the key does not exist.
-            Registry.CurrentUser.DeleteSubKeyTree(_sKeyApplication);
+            // A key that does not exist is passed over.
+            Registry.CurrentUser.DeleteSubKeyTree(_sKeyApplication, false);
         }
 
 
@@ -45,14 +46,16 @@ namespace Telmetec
         /// </summary>
         public bool IsRegistered()
         {
-            RegistryKey l_Key = Registry.CurrentUser.OpenSubKey(_sReg_HCUSER_Telmetec);
+            RegistryKey l_Parent = Registry.CurrentUser.OpenSubKey(_sReg_HCUSER_Telmetec);
 
-            if (l_Key is null) return false;
+            if (l_Parent is null) return false;
 
-            l_Key = l_Key.OpenSubKey(_sApplication);
+            RegistryKey l_Key = l_Parent.OpenSubKey(_sApplication);
+            l_Parent.Close();
             if (l_Key is null) return false;
 
             String l_sPath = (string)l_Key.GetValue("Path");
+            l_Key.Close();
 
             if (string.IsNullOrWhiteSpace(l_sPath)) return false;
             if (!System.IO.File.Exists(l_sPath)) return false;

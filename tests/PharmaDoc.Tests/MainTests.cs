@@ -48,6 +48,8 @@ namespace PharmaDoc.Tests
             {
                 Assert.Equal("PharmaDoc  -  Liste [ Marie ]", frm.Text);
                 Assert.Empty(UI.Rows);
+                // An empty list has nothing to scroll.
+                UI.Raise(frm, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 0, 0, -120));
             });
             Assert.Equal("Marie", new Telmetec.Ini.cls_INI(UI.Home, "PharmaDoc.ini").ReadKey("Settings", "File"));
         }
@@ -62,6 +64,8 @@ namespace PharmaDoc.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(sOrder));
             if (Directory.Exists(sCommande)) Directory.Delete(sCommande, true);
             Assert.True(new Telmetec.Bin.cls_BIN(sOrder, "", false).Save(new[] { UI.Med("Aspirine", false, "", "2") }.ToList()));
+            Telmetec.Ini.cls_INI ini = new Telmetec.Ini.cls_INI(Path.GetDirectoryName(sExe).ToLower(), "PharmaDoc.ini");
+            ini.WriteKey("Settings", "File", "Marie");
 
             using (Process proc = Process.Start(new ProcessStartInfo("mono", "\"" + sExe + "\" \"" + sOrder + "\"") { UseShellExecute = false }))
             {
@@ -79,6 +83,8 @@ namespace PharmaDoc.Tests
                 Assert.Contains("\"PharmaDoc  -  Commande [ Jean ]\"", sWindows);
             }
             Assert.Equal(File.ReadAllBytes(sOrder), File.ReadAllBytes(Path.Combine(sCommande, "Jean.pha")));
+            // The order is not a list: the next start still opens the remembered one.
+            Assert.Equal("Marie", ini.ReadKey("Settings", "File"));
         }
 
         [Fact]
@@ -252,6 +258,10 @@ namespace PharmaDoc.Tests
                 UI.Field<ContextMenuStrip>(frm, "cmnu_Settings").Close();
                 Assert.Contains("ne sont plus reconnus", sOff());
                 Assert.False(Globals.My.FAshell.IsRegistered());
+
+                // Unregistering again, with nothing left to remove, goes through.
+                UI.Reply(DialogResult.OK);
+                Globals.My.FAshell.Unregister("PharmaDoc");
             });
         }
 

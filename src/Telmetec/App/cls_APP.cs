@@ -332,24 +332,30 @@ namespace Telmetec.App
             {
                 if (!System.IO.File.Exists(_sExe))
                 {
+                    if (_regKey != null) _regKey.Close();
                     return false;
                 }
                 //  Application < _> Startup ------- DEMARRER
                 try
                 {
+                    // The command goes in a local, so _sExe keeps the bare path of the executable.
+                    string sCommand = _sExe;
                     if (!string.IsNullOrEmpty(This_Param))
                     {
-                        _sExe = c + _sExe + c + " " + This_Param;
+                        sCommand = c + _sExe + c + " " + This_Param;
                     }
-                    _regKey.SetValue(_sAppName, _sExe);
+                    _regKey.SetValue(_sAppName, sCommand);
                     sReturn = _regKey.GetValue(_sAppName).ToString();
                     _regKey.Flush();
-                    _regKey.Close();
                     return true;
                 }
                 catch (Exception ex)
                 {
                     throw new Exception(ex.Message);
+                }
+                finally
+                {
+                    if (_regKey != null) _regKey.Close();
                 }
             }
             else
@@ -357,18 +363,22 @@ namespace Telmetec.App
                 // Si la clef existe on la detruit
                 try
                 {
-                    sReturn = _regKey.GetValue(_sAppName).ToString();
+                    // A missing value reads as "": there is nothing to delete.
+                    sReturn = _regKey.GetValue(_sAppName, "").ToString();
                     if (!string.IsNullOrEmpty(sReturn))
                     {
                         _regKey.DeleteValue(_sAppName);
                         _regKey.Flush();
-                        _regKey.Close();
                     }
                     return true;
                 }
                 catch (Exception ex)
                 {
                     throw new Exception(ex.Message);
+                }
+                finally
+                {
+                    if (_regKey != null) _regKey.Close();
                 }
             }
         }
@@ -468,6 +478,10 @@ namespace Telmetec.App
             {
                 return false;
             }
+            finally
+            {
+                if (_regKey != null) _regKey.Close();
+            }
         }
 
 
@@ -523,9 +537,15 @@ namespace Telmetec.App
             {
                 if (IsAlreadyStarted())
                 {
-                    ShowWindow(_CurrentProcess.MainWindowHandle,SW_SHOWMAXIMIZED);
-                    SetForegroundWindow(_CurrentProcess.MainWindowHandle);
-                  
+                    // The window shown is the one of the instance already running, not this one's.
+                    foreach (Process l_Process in Process.GetProcessesByName(_CurrentProcess.ProcessName))
+                    {
+                        if (l_Process.Id != _CurrentProcess.Id)
+                        {
+                            ShowWindow(l_Process.MainWindowHandle,SW_SHOWMAXIMIZED);
+                            SetForegroundWindow(l_Process.MainWindowHandle);
+                        }
+                    }
                 }
             }
             catch (Exception)

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
@@ -31,7 +33,7 @@ namespace Telmetec.Bin
                 {
                     this_Extension = fi.Extension;
                 }
-                sFile = sFile.Replace(fi.Extension, "");
+                sFile = Path.GetFileNameWithoutExtension(sFile);
 
                 cls_BIN_init(sDir, sFile, this_Extension, this_BackupOld);
             }
@@ -149,9 +151,10 @@ namespace Telmetec.Bin
             try
             {
                 IFormatter formatter = new BinaryFormatter();
-                Stream stream = new FileStream(_sFile_FullName, FileMode.Create, FileAccess.Write, FileShare.None);
-                formatter.Serialize(stream, this_Object);
-                stream.Close();
+                using (Stream stream = new FileStream(_sFile_FullName, FileMode.Create, FileAccess.Write, FileShare.None))
+                {
+                    formatter.Serialize(stream, this_Object);
+                }
 
                 bReturn = true;
             }
@@ -173,10 +176,13 @@ namespace Telmetec.Bin
 
             try
             {
+                // The binder lets only the types that this program saves out of the file.
                 IFormatter formatter = new BinaryFormatter();
-                Stream stream = new FileStream(_sFile_FullName, FileMode.Open, FileAccess.Read, FileShare.Read);
-                this_Object = formatter.Deserialize(stream);
-                stream.Close();
+                formatter.Binder = new cls_BIN_Binder();
+                using (Stream stream = new FileStream(_sFile_FullName, FileMode.Open, FileAccess.Read, FileShare.Read))
+                {
+                    this_Object = formatter.Deserialize(stream);
+                }
 
                 bReturn = true;
             }
@@ -237,5 +243,35 @@ namespace Telmetec.Bin
         }
 
         #endregion
+
+        /// <summary>
+        /// Types that Read may rebuild: the classes of this program, strings and numbers, and
+        /// lists and arrays of them. Any other type stops the read with an error.
+        /// </summary>
+        private sealed class cls_BIN_Binder : SerializationBinder
+        {
+            public override Type BindToType(string this_AssemblyName, string this_TypeName)
+            {
+                Type l_Type = Type.GetType(this_TypeName + ", " + this_AssemblyName, false);
+                if (l_Type == null || !IsAllowed(l_Type))
+                {
+                    throw new SerializationException("Type '" + this_TypeName + "' is not allowed in a data file.");
+                }
+                return l_Type;
+            }
+
+            private static bool IsAllowed(Type this_Type)
+            {
+                if (this_Type.IsArray)
+                {
+                    return IsAllowed(this_Type.GetElementType());
+                }
+                if (this_Type.IsGenericType)
+                {
+                    return (this_Type.GetGenericTypeDefinition() == typeof(List<>)) && this_Type.GetGenericArguments().All(IsAllowed);
+                }
+                return this_Type.IsPrimitive || (this_Type == typeof(string)) || (this_Type.Assembly == typeof(cls_BIN).Assembly);
+            }
+        }
     }
 }

@@ -227,9 +227,10 @@ namespace Telmetec.Ini
             l_iCount = GetPrivateProfileStringW(this_Section, null, null, l_sBuffer, _iBuffer, _sFileName);
             if (l_iCount > 0)
             {
-                // Removes the double null that ends the list, so Split does not yield a trailing
-                // empty entry. For example "a\0b\0\0" becomes "a\0b", which splits into ["a","b"].
-                l_sBuffer = l_sBuffer.Replace((l_sFiller + l_sFiller), "");
+                // Keeps the l_iCount chars the API wrote, without the null that ends the last name,
+                // so neither a trailing empty entry nor the buffer's padding spaces are split. For
+                // example "a\0b\0\0   " becomes "a\0b", which splits into ["a","b"].
+                l_sBuffer = l_sBuffer.Substring(0, l_iCount).TrimEnd(l_sFiller.ToCharArray());
                 l_lResult = new List<string>(l_sBuffer.Split(Convert.ToChar(0)));
                 return l_lResult;
             }
@@ -252,12 +253,12 @@ namespace Telmetec.Ini
 
             string l_sBuffer = new string(' ', _iBuffer);
 
-            // A null section asks for every section name. The count is not checked, so the split
-            // below always runs.
+            // A null section asks for every section name. Only the l_iCount chars the API wrote
+            // are split, so a file with no section gives an empty list.
             l_iCount = GetPrivateProfileStringW(null, null, null, l_sBuffer, _iBuffer, _sFileName);
             try
             {
-                l_lResult = new List<string>(l_sBuffer.Split(Convert.ToChar(0)));
+                l_lResult = new List<string>(l_sBuffer.Substring(0, l_iCount).Split(l_sFiller.ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
                 l_lReturn = l_lResult;
             }
             catch

@@ -61,6 +61,10 @@ namespace Telmetec.InputBox
             DialogResult l_Result = l_Form.ShowDialog(owner);
 
             this_Value = l_TextBox.Text;
+            // The form and the text box's font are made here, and disposed once the text is read.
+            Font l_Font = l_TextBox.Font;
+            l_Form.Dispose();
+            l_Font.Dispose();
 
             return l_Result;
 

@@ -16,6 +16,7 @@ namespace Telmetec.RoundedRectangles
         {
             int strokeOffset = 0;
             System.Drawing.Drawing2D.GraphicsPath path = new System.Drawing.Drawing2D.GraphicsPath();
+            Pen l_PenMade = null;
 
             DrawPen.StartCap = System.Drawing.Drawing2D.LineCap.Round;
             DrawPen.EndCap = DrawPen.StartCap;
@@ -42,14 +43,16 @@ namespace Telmetec.RoundedRectangles
             // A zero radius draws a plain rectangle with no path.
             if (CornerRadius == 0)
             {
+                path.Dispose();
                 gfx.FillRectangle(brush, Bounds);
                 // A zero-width or empty-colour pen is replaced by a 1 px pen of the fill brush, so
-                // the outline matches the fill.
+                // the outline matches the fill. That pen is made here, and disposed here.
                 if (((DrawPen.Width == 0) || DrawPen.Color.IsEmpty))
                 {
-                    DrawPen = new Pen(brush, 1);
+                    DrawPen = l_PenMade = new Pen(brush, 1);
                 }
                 gfx.DrawRectangle(DrawPen, Bounds);
+                if (l_PenMade != null) l_PenMade.Dispose();
                 return;
             }
 
@@ -121,16 +124,21 @@ namespace Telmetec.RoundedRectangles
 
             if (((DrawPen.Width == 0) || DrawPen.Color.IsEmpty))
             {
-                DrawPen = new Pen(brush, 1);
+                DrawPen = l_PenMade = new Pen(brush, 1);
             }
             gfx.DrawPath(DrawPen, path);
+            if (l_PenMade != null) l_PenMade.Dispose();
+            path.Dispose();
         }
 
 
         public static void DrawRoundedRectangle(Graphics gfx, Rectangle Bounds, ref int CornerRadius, Pen DrawPen, Color FillColor, RectangleCorners corners = RectangleCorners.All)
         {
-            // A new SolidBrush is created on each call from FillColor.
-            DrawRoundedRectangle(gfx, Bounds, ref CornerRadius, DrawPen, new SolidBrush(FillColor), corners);
+            // A new SolidBrush is created on each call from FillColor, and disposed after it.
+            using (SolidBrush l_Brush = new SolidBrush(FillColor))
+            {
+                DrawRoundedRectangle(gfx, Bounds, ref CornerRadius, DrawPen, l_Brush, corners);
+            }
         }
         #endregion
 

@@ -305,7 +305,9 @@ namespace Telmetec.xControls
                 oFnT = this.Font;
             }
 
-            // A disabled control always draws LightGray text, overriding the per-state colours.
+            // A disabled control always draws LightGray text, overriding the per-state colours. The
+            // brush made above is replaced below, so it is disposed first.
+            _brushText.Dispose();
             if (!Enabled)
             {
                 _brushText = new SolidBrush(Color.LightGray);
@@ -335,6 +337,7 @@ namespace Telmetec.xControls
             // Drawn after base.OnPaint, so the text sits on top of the standard button face.
             graphics.DrawString(sTxT, oFnT, _brushText, _iLeft, _iTop, format);
             _brushText.Dispose();
+            format.Dispose();
         }
     }
 }

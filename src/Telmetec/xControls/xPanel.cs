@@ -575,13 +575,12 @@ namespace Telmetec.xControls
             {
                 _my_ImageTooltip = value;
 
-                // A blank tooltip drops the reference to the previous ToolTip without disposing
-                // it. A non-blank one disposes the old instance before creating a new one.
+                // The previous ToolTip is disposed, which takes its text off the image. A blank
+                // tooltip leaves none; a non-blank one creates a new instance.
+                if (_ToolTip != null) _ToolTip.Dispose();
                 if (string.IsNullOrWhiteSpace(_my_ImageTooltip)) _ToolTip = null;
                 else
                 {
-                    if (_ToolTip != null) _ToolTip.Dispose();
-
                     _ToolTip = new ToolTip();
                     _ToolTip.SetToolTip(_pictureBox, _my_ImageTooltip);
                 }
@@ -683,10 +682,11 @@ namespace Telmetec.xControls
         protected override void Dispose(bool disposing)
         {
             // The panel disposes the image it was given, so callers must not keep using an image
-            // after assigning it here and disposing the control.
-            if (_my_Image != null)
+            // after assigning it here and disposing the control. The finalizer leaves it to its own.
+            if (disposing && _my_Image != null)
             {
                 _my_Image.Dispose();
+                _my_Image = null;
             }
             
             base.Dispose(disposing);
@@ -1022,10 +1022,10 @@ namespace Telmetec.xControls
                 {
                     case ContentAlignment.BottomLeft:
                         TextHeight = r.Height - szText.Height - label._Margin;
-                        TextWidth = r.Y + label._Margin + label._Left;
+                        TextWidth = r.Y + label._Margin;
                         TextWidth += (label._Left);
                         Top = TextHeight;
-                        Left = TextWidth + (label._Left);
+                        Left = TextWidth;
                         strFormat.LineAlignment = StringAlignment.Far;
                         strFormat.Alignment = StringAlignment.Near;
                         Top += (label._Padding);
@@ -1136,14 +1136,18 @@ namespace Telmetec.xControls
                             label._BorderColor = label._BackColor;
 
                         int CornerIndex = label._CornerRadius;
+                        Pen penBorder = new Pen(label._BorderColor);
+                        Brush brBack = new SolidBrush(label._BackColor);
 
                         cls_RoundedRectangle.DrawRoundedRectangle(
                             e.Graphics,
                             RectText,
                             ref CornerIndex,
-                            new Pen(label._BorderColor),
-                            new SolidBrush(label._BackColor),
+                            penBorder,
+                            brBack,
                             _my_Corners);
+                        penBorder.Dispose();
+                        brBack.Dispose();
                     }
 
                     if (label._Font == null)
@@ -1159,6 +1163,7 @@ namespace Telmetec.xControls
                 finally
                 {
                     if (brText != null) brText.Dispose();
+                    strFormat.Dispose();
                 }
 
                 // This stored rectangle is the hit area used by _GetLabelClicked. It keeps its
@@ -1193,11 +1198,11 @@ namespace Telmetec.xControls
         {
             Width = w;
 
-            if (_my_ImageSizeMode == ENUM_SizeMode.Ratio)
+            if (_my_ImageSizeMode == ENUM_SizeMode.Ratio && _ImageRatio > 0)
             {
                 // Ratio mode derives Height from Width using the cached image aspect ratio
                 // (width/height). Example: ratio 2.0 and width 300 give Height 150. With no image
-                // the ratio is -1, so the height comes out negative.
+                // the ratio is -1, and the height is left as it is.
                 double w1 = Width / _ImageRatio;
                 Height = (int)Math.Ceiling(w1); 
             }
@@ -1209,10 +1214,10 @@ namespace Telmetec.xControls
         {
             Height = h;
 
-            if (_my_ImageSizeMode == ENUM_SizeMode.Ratio)
+            if (_my_ImageSizeMode == ENUM_SizeMode.Ratio && _ImageRatio > 0)
             {
                 // Ratio mode derives Width from Height, rounded up. Example: ratio 1.5 and height
-                // 101 give 151.5, so Width becomes 152.
+                // 101 give 151.5, so Width becomes 152. With no image the width is left as it is.
                 double h1 = _ImageRatio * Height; 
                 Width = (int)Math.Ceiling(h1); 
             }
@@ -1327,7 +1332,7 @@ namespace Telmetec.xControls
             [Category("Layout")]
             [Description("Radius used for the corners")]
             [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-            [DefaultValue(0)]
+            [DefaultValue(20)]
             public int _CornerRadius
             {
                 get { return _myLabel_CornerRadius; }
@@ -1446,9 +1451,8 @@ namespace Telmetec.xControls
                 set
                 {
                     _myLabel_Text = value;
-                    // Only a case-insensitive change triggers a repaint. Changing only the case
-                    // updates the text but does not repaint the parent.
-                    if (String.Compare(_myLabel_Text_Old, _myLabel_Text, true) != 0)
+                    // Any change, one of letter case included, repaints the parent.
+                    if (String.Compare(_myLabel_Text_Old, _myLabel_Text, false) != 0)
                     {
                         _myLabel_Text_Old = _myLabel_Text;
                         if (_my_Parent != null)

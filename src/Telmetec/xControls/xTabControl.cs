@@ -162,10 +162,11 @@ namespace Telmetec.xControls
             // The transform is reset so the next tab is not drawn inside this tab's rotation.
             e.Graphics.ResetTransform();
 
-            // Only the brushes made here are disposed; the fonts belong to the control or the
-            // event.
+            // Only the brushes and the format made here are disposed; the fonts belong to the
+            // control or the event.
             brushBack.Dispose();
             brushText.Dispose();
+            sf.Dispose();
         }
 
         public class xTab

@@ -80,9 +80,11 @@ namespace Telmetec.Shell.FileAssociation
             string sSubKeyShell = sHKCU_Software_Classes + _sAutoFile + @"\shell\open\command";
             rkDefaultShell = Registry.CurrentUser.CreateSubKey(sSubKeyShell);
             rkDefaultShell.SetValue(null, _sCommand_Open + " \"" + "%1" + "\"");
+            rkDefaultShell.Close();
             sSubKeyShell = @"Software\Classes\Applications\" + _sExe + @"\shell\open\command";
             rkDefaultShell = Registry.CurrentUser.CreateSubKey(sSubKeyShell);
             rkDefaultShell.SetValue(null, _sCommand_Open + " \"" + "%1" + "\"");
+            rkDefaultShell.Close();
         }
 
 
@@ -92,9 +94,11 @@ namespace Telmetec.Shell.FileAssociation
             string sSubKeyShell = sHKCU_Software_Classes + _sAutoFile + @"\shell\edit\command";
             rkDefaultShell = Registry.CurrentUser.CreateSubKey(sSubKeyShell);
             rkDefaultShell.SetValue(null, _sCommand_Edit + " \"" + "%1" + "\"");
+            rkDefaultShell.Close();
             sSubKeyShell = @"Software\Classes\Applications\" + _sExe + @"\shell\edit\command";
             rkDefaultShell = Registry.CurrentUser.CreateSubKey(sSubKeyShell);
             rkDefaultShell.SetValue(null, _sCommand_Edit + " \"" + "%1" + "\"");
+            rkDefaultShell.Close();
         }
 
         /// <summary>
@@ -116,14 +120,15 @@ namespace Telmetec.Shell.FileAssociation
             {
                 return;
             }
+            // A key already missing is passed over, so a partial registration is removed too.
             string sSubKey = sHKCU_Software_Classes + _sExtension;
-            Registry.CurrentUser.DeleteSubKeyTree(sSubKey);
+            Registry.CurrentUser.DeleteSubKeyTree(sSubKey, false);
 
             sSubKey = sHKCU_Software_Classes + _sAutoFile;
-            Registry.CurrentUser.DeleteSubKeyTree(sSubKey);
+            Registry.CurrentUser.DeleteSubKeyTree(sSubKey, false);
 
             sSubKey = @"Software\Classes\Applications\" + _sExe;
-            Registry.CurrentUser.DeleteSubKeyTree(sSubKey);
+            Registry.CurrentUser.DeleteSubKeyTree(sSubKey, false);
         }
 
 
@@ -142,30 +147,35 @@ namespace Telmetec.Shell.FileAssociation
             {
                 return false;
             }
+            rKey.Close();
             sKey = sHKCU_Software_Classes + _sAutoFile + @"\shell\open\command";
             rKey = Registry.CurrentUser.OpenSubKey(sKey);
             if (rKey == null)
             {
                 return false;
             }
+            rKey.Close();
             sKey = sHKCU_Software_Classes + _sAutoFile + @"\shell\edit\command";
             rKey = Registry.CurrentUser.OpenSubKey(sKey);
             if (rKey == null)
             {
                 return false;
             }
+            rKey.Close();
             sKey = @"Software\Classes\Applications\" + _sExe + @"\shell\open\command";
             rKey = Registry.CurrentUser.OpenSubKey(sKey);
             if (rKey == null)
             {
                 return false;
             }
+            rKey.Close();
             sKey = @"Software\Classes\Applications\" + _sExe + @"\shell\edit\command";
             rKey = Registry.CurrentUser.OpenSubKey(sKey);
             if (rKey == null)
             {
                 return false;
             }
+            rKey.Close();
             return true;
         }
     }
