@@ -672,7 +672,7 @@ namespace Pharma
 
 			if (Globals.My.liste_xPanel != null)
 			{
-				Globals.My.cls_Médicaments	Odtx_Current;
+				Globals.My.cls_Médicaments	or_Current;
 				string			sName;
 				TextBox			txt_Current;
 
@@ -680,7 +680,7 @@ namespace Pharma
 				{
 					try
 					{
-						Odtx_Current		= (Globals.My.cls_Médicaments)xpa_Current.Tag;
+						or_Current		= (Globals.My.cls_Médicaments)xpa_Current.Tag;
 						sName				= xpa_Current.Name.Replace("xpa_Médoc_", "");
 						sName				= "txt_Médoc_" + sName;
 						txt_Current 		= (TextBox)xpa_Current.Controls[sName];
