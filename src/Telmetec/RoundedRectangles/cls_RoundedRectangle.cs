@@ -25,8 +25,8 @@ namespace Telmetec.RoundedRectangles
             // of 1 on each side and a size smaller by 2.
             if (DrawPen.Width > 1)
             {
-                int ds = (int)Math.Ceiling((double)DrawPen.Width);
-                int sd = ds = ds;
+                int ds = (int)Math.Ceiling(DrawPen.Width);
+                int sd = ds;
                 strokeOffset = 0;
 
                 if (ds > 1)
@@ -35,9 +35,7 @@ namespace Telmetec.RoundedRectangles
                 }
                 ds = (ds / 2);
 
-                Rectangle rr = new Rectangle((Bounds.X + ds), (Bounds.Y + ds), (Bounds.Width - sd + strokeOffset), (Bounds.Height - sd + strokeOffset));
-
-                Bounds = rr;
+                Bounds = new Rectangle((Bounds.X + ds), (Bounds.Y + ds), (Bounds.Width - sd + strokeOffset), (Bounds.Height - sd + strokeOffset));
             }
 
             // A zero radius draws a plain rectangle with no path.
