@@ -218,7 +218,6 @@ namespace Telmetec.Ini
         {
             int l_iCount = 0;
             string l_sFiller = Convert.ToChar(0).ToString();
-            List<string> l_lResult;
 
             string l_sBuffer = new string(' ', _iBuffer);
 
@@ -231,8 +230,7 @@ namespace Telmetec.Ini
                 // so neither a trailing empty entry nor the buffer's padding spaces are split. For
                 // example "a\0b\0\0   " becomes "a\0b", which splits into ["a","b"].
                 l_sBuffer = l_sBuffer.Substring(0, l_iCount).TrimEnd(l_sFiller.ToCharArray());
-                l_lResult = new List<string>(l_sBuffer.Split(Convert.ToChar(0)));
-                return l_lResult;
+                return new List<string>(l_sBuffer.Split(Convert.ToChar(0)));
             }
 
             // null, not an empty list, when the section is missing or has no keys.
@@ -248,7 +246,6 @@ namespace Telmetec.Ini
         {
             int l_iCount = 0;
             string l_sFiller = Convert.ToChar(0).ToString();
-            List<string> l_lResult;
             List<string> l_lReturn;
 
             string l_sBuffer = new string(' ', _iBuffer);
@@ -258,8 +255,7 @@ namespace Telmetec.Ini
             l_iCount = GetPrivateProfileStringW(null, null, null, l_sBuffer, _iBuffer, _sFileName);
             try
             {
-                l_lResult = new List<string>(l_sBuffer.Substring(0, l_iCount).Split(l_sFiller.ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
-                l_lReturn = l_lResult;
+                l_lReturn = new List<string>(l_sBuffer.Substring(0, l_iCount).Split(l_sFiller.ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
             }
             catch
             {
@@ -408,7 +404,7 @@ namespace Telmetec.Ini
         {
             IList<string> l_List = new List<string>();
 
-            bool l_bNok = false;
+            bool l_bOk = false;
             string l_sValue = "";
             int i = 0;
 
@@ -417,8 +413,8 @@ namespace Telmetec.Ini
             do
             {
                 l_sValue = ReadKey(this_Section, i.ToString());
-                l_bNok = !string.IsNullOrWhiteSpace(l_sValue);
-                if (l_bNok)
+                l_bOk = !string.IsNullOrWhiteSpace(l_sValue);
+                if (l_bOk)
                 {
                     // Strips the leading and trailing '¤' added by WriteList.
                     l_sValue = l_sValue.Substring(1, l_sValue.Length - 2);
@@ -426,7 +422,7 @@ namespace Telmetec.Ini
                     i++;
                 }
             }
-            while (l_bNok);
+            while (l_bOk);
 
             return l_List;
         }
