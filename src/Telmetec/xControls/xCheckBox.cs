@@ -210,23 +210,23 @@ namespace Telmetec.xControls
         {
             Graphics graphics = e.Graphics;
             StringFormat format = new StringFormat();
-            ContentAlignment iTxT;
+            ContentAlignment alignText;
 
             format.Alignment = StringAlignment.Center;
             format.LineAlignment = StringAlignment.Center;
 
             if (Checked)
             {
-                iTxT = _my_TextAlignON;
+                alignText = _my_TextAlignON;
             }
             else
             {
-                iTxT = _my_TextAlignOFF;
+                alignText = _my_TextAlignOFF;
             }
 
             // Sets the anchor point and how text sits around it. For example, with BottomLeft,
             // Height 30 and padding 3, the text's bottom lands at y=27 and its left edge at x=3.
-            switch (iTxT)
+            switch (alignText)
             {
                 case ContentAlignment.BottomCenter:
                     _iTop = Height - _my_Padding;
@@ -284,59 +284,59 @@ namespace Telmetec.xControls
                     break;
             }
 
-            Brush _brushText = new SolidBrush(this.ForeColor);
+            Brush brushText = new SolidBrush(this.ForeColor);
 
-            string sTxT = "";
-            Font oFnT;
+            string sText = "";
+            Font fntText;
             if (Checked)
             {
-                sTxT = _my_TextON;
-                oFnT = _my_FontON;
+                sText = _my_TextON;
+                fntText = _my_FontON;
             }
             else
             {
-                sTxT = _my_TextOFF;
-                oFnT = _my_FontOFF;
+                sText = _my_TextOFF;
+                fntText = _my_FontOFF;
             }
 
             // A state with no font of its own uses the control's Font.
-            if (oFnT == null)
+            if (fntText == null)
             {
-                oFnT = this.Font;
+                fntText = this.Font;
             }
 
             // A disabled control always draws LightGray text, overriding the per-state colours. The
             // brush made above is replaced below, so it is disposed first.
-            _brushText.Dispose();
+            brushText.Dispose();
             if (!Enabled)
             {
-                _brushText = new SolidBrush(Color.LightGray);
+                brushText = new SolidBrush(Color.LightGray);
             }
             else if (Checked)
             {
                 if (_my_ColorON.IsEmpty)
                 {
-                    _brushText = new SolidBrush(this.ForeColor);
+                    brushText = new SolidBrush(this.ForeColor);
                 }
                 else
                 {
-                    _brushText = new SolidBrush(_my_ColorON);
+                    brushText = new SolidBrush(_my_ColorON);
                 }
             }
             else
             {
                 if (_my_ColorOFF.IsEmpty)
                 {
-                    _brushText = new SolidBrush(this.ForeColor);
+                    brushText = new SolidBrush(this.ForeColor);
                 }
                 else
                 {
-                    _brushText = new SolidBrush(_my_ColorOFF);
+                    brushText = new SolidBrush(_my_ColorOFF);
                 }
             }
             // Drawn after base.OnPaint, so the text sits on top of the standard button face.
-            graphics.DrawString(sTxT, oFnT, _brushText, _iLeft, _iTop, format);
-            _brushText.Dispose();
+            graphics.DrawString(sText, fntText, brushText, _iLeft, _iTop, format);
+            brushText.Dispose();
             format.Dispose();
         }
     }

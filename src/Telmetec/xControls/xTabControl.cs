@@ -174,14 +174,14 @@ namespace Telmetec.xControls
             private Color _myForeColor;
             private Color _myBackColor;
             private bool _myFontBold;
-            private xTabControl _this_CP;
+            private xTabControl _myTabControl;
 
             /// <summary>
             /// ForeColor starts as red, and BackColor stays empty until it is set.
             /// </summary>
             public xTab(xTabControl this_CustomTabControl)
             {
-                _this_CP = this_CustomTabControl;
+                _myTabControl = this_CustomTabControl;
                 _myForeColor = Color.Red;
                 _myFontBold = false;
             }
