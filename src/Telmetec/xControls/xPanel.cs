@@ -976,7 +976,7 @@ namespace Telmetec.xControls
                 if (string.IsNullOrWhiteSpace(label._Text) || !label._Visible)
                     continue;
 
-                int Top = 0, Left = 0, TextHeight = 0, TextWidth = 0;
+                int Top = 0, Left = 0, TextTop = 0, TextLeft = 0;
 
                 if (label._Font == null)
                     label._Font = this.Font;
@@ -1021,99 +1021,99 @@ namespace Telmetec.xControls
                 switch (label._TextAlign)
                 {
                     case ContentAlignment.BottomLeft:
-                        TextHeight = r.Height - szText.Height - label._Margin;
-                        TextWidth = r.Y + label._Margin;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = r.Height - szText.Height - label._Margin;
+                        TextLeft = r.Y + label._Margin;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Far;
                         strFormat.Alignment = StringAlignment.Near;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.BottomCenter:
-                        TextHeight = r.Height - szText.Height - label._Margin;
-                        TextWidth = (r.Width - szText.Width) / 2;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = r.Height - szText.Height - label._Margin;
+                        TextLeft = (r.Width - szText.Width) / 2;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Far;
                         strFormat.Alignment = StringAlignment.Center;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.BottomRight:
-                        TextHeight = r.Height - szText.Height - label._Margin;
-                        TextWidth = r.Width - szText.Width - label._Margin;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = r.Height - szText.Height - label._Margin;
+                        TextLeft = r.Width - szText.Width - label._Margin;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Far;
                         strFormat.Alignment = StringAlignment.Far;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.MiddleLeft:
-                        TextHeight = (r.Height - szText.Height) / 2;
-                        TextWidth = r.Y + label._Margin;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = (r.Height - szText.Height) / 2;
+                        TextLeft = r.Y + label._Margin;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Center;
                         strFormat.Alignment = StringAlignment.Near;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.MiddleCenter:
-                        TextHeight = (r.Height - szText.Height) / 2;
-                        TextWidth = (r.Width - szText.Width) / 2;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = (r.Height - szText.Height) / 2;
+                        TextLeft = (r.Width - szText.Width) / 2;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Center;
                         strFormat.Alignment = StringAlignment.Center;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.MiddleRight:
-                        TextHeight = (r.Height - szText.Height) / 2;
-                        TextWidth = r.Width - szText.Width - label._Margin;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = (r.Height - szText.Height) / 2;
+                        TextLeft = r.Width - szText.Width - label._Margin;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Center;
                         strFormat.Alignment = StringAlignment.Far;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.TopLeft:
-                        TextHeight = label._Margin;
-                        TextWidth = r.Y + label._Margin;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = label._Margin;
+                        TextLeft = r.Y + label._Margin;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Near;
                         strFormat.Alignment = StringAlignment.Near;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.TopCenter:
-                        TextHeight = label._Margin;
-                        TextWidth = (r.Width - szText.Width) / 2;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = label._Margin;
+                        TextLeft = (r.Width - szText.Width) / 2;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Near;
                         strFormat.Alignment = StringAlignment.Center;
                         Top += (label._Padding);
                         Left += (label._Padding);
                         break;
                     case ContentAlignment.TopRight:
-                        TextHeight = label._Margin;
-                        TextWidth = r.Width - szText.Width - label._Margin;
-                        TextWidth += (label._Left);
-                        Top = TextHeight;
-                        Left = TextWidth;
+                        TextTop = label._Margin;
+                        TextLeft = r.Width - szText.Width - label._Margin;
+                        TextLeft += (label._Left);
+                        Top = TextTop;
+                        Left = TextLeft;
                         strFormat.LineAlignment = StringAlignment.Near;
                         strFormat.Alignment = StringAlignment.Far;
                         Top += (label._Padding);
@@ -1121,7 +1121,7 @@ namespace Telmetec.xControls
                         break;
                 }
 
-                Rectangle RectText = new Rectangle(TextWidth, TextHeight, szText.Width, szText.Height);
+                Rectangle RectText = new Rectangle(TextLeft, TextTop, szText.Width, szText.Height);
                 Brush brText = new SolidBrush(label._ForeColor);
 
                 try
@@ -1182,16 +1182,16 @@ namespace Telmetec.xControls
         // Get text size
         public System.Drawing.Size _GetTextSize(string s, Font f)
         {
-            Size iRet = new Size(0, 0);
+            Size szRet = new Size(0, 0);
 
             if (!string.IsNullOrWhiteSpace(s))
             {
                 SizeF sz = TextRenderer.MeasureText(s, f);
-                iRet.Width = (int)Math.Ceiling(sz.Width); 
-                iRet.Height = (int)Math.Ceiling(sz.Height);
+                szRet.Width = (int)Math.Ceiling(sz.Width); 
+                szRet.Height = (int)Math.Ceiling(sz.Height);
             }
 
-            return iRet;
+            return szRet;
         }
 
         public void _SizeWidth(int w)
@@ -1203,8 +1203,7 @@ namespace Telmetec.xControls
                 // Ratio mode derives Height from Width using the cached image aspect ratio
                 // (width/height). Example: ratio 2.0 and width 300 give Height 150. With no image
                 // the ratio is -1, and the height is left as it is.
-                double w1 = Width / _ImageRatio;
-                Height = (int)Math.Ceiling(w1); 
+                Height = (int)Math.Ceiling(Width / _ImageRatio); 
             }
 
             Invalidate(); 
@@ -1218,8 +1217,7 @@ namespace Telmetec.xControls
             {
                 // Ratio mode derives Width from Height, rounded up. Example: ratio 1.5 and height
                 // 101 give 151.5, so Width becomes 152. With no image the width is left as it is.
-                double h1 = _ImageRatio * Height; 
-                Width = (int)Math.Ceiling(h1); 
+                Width = (int)Math.Ceiling(_ImageRatio * Height); 
             }
 
             Invalidate(); 
@@ -1227,7 +1225,7 @@ namespace Telmetec.xControls
 
         public int _GetLabelClicked(MouseEventArgs e)
         {
-            int isClikedLabel = -1;
+            int iClickedLabel = -1;
             for (int i = 0; i < _my_LabelsCollection.Count; i++)
             {
                 // Labels are tested in collection order and the first match wins. Overlapping
@@ -1235,12 +1233,12 @@ namespace Telmetec.xControls
                 // point.
                 if (_my_LabelsCollection[i]._Rectangle.Contains(new Point(e.X, e.Y)))
                 {
-                    isClikedLabel = i;
+                    iClickedLabel = i;
                     break;
                 }
             }
 
-            return isClikedLabel;
+            return iClickedLabel;
         }
 
         #endregion
@@ -1678,11 +1676,6 @@ namespace Telmetec.xControls
 
             public PropertyImageEventArgs()
             {
-                // These self-assignments leave the defaults unchanged: an empty rectangle and zero
-                // sizes until the caller fills them in.
-                ImageRectangle = ImageRectangle;
-                ImageWidth = ImageWidth;
-                ImageHeight = ImageHeight;
             }
         }
     }
