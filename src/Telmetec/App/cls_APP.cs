@@ -14,7 +14,7 @@ namespace Telmetec.App
         
         const int SW_SHOWMAXIMIZED = 3;  // Afficher la fenêtre au maximum
 
-        const string _sRregKey_Run = @"Software\Microsoft\Windows\CurrentVersion\Run";
+        const string _sRegKey_Run = @"Software\Microsoft\Windows\CurrentVersion\Run";
 
         [DllImport("user32.dll")]
         private static extern bool SetForegroundWindow(IntPtr hWnd);
@@ -260,8 +260,7 @@ namespace Telmetec.App
                     {
                         MessageBox.Show(ex.Message, _sAppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                    proc = null;
-                    return proc;
+                    return null;
                 }
             } //RunCommand
 
@@ -321,7 +320,7 @@ namespace Telmetec.App
             string c = "\"";
 
             try {
-                _regKey = Registry.CurrentUser.OpenSubKey(_sRregKey_Run, true);
+                _regKey = Registry.CurrentUser.OpenSubKey(_sRegKey_Run, true);
             }
             catch (Exception ex)
             {
@@ -456,7 +455,7 @@ namespace Telmetec.App
             int iPos = 0;
             try
             {
-                _regKey = Registry.CurrentUser.OpenSubKey(_sRregKey_Run, false);
+                _regKey = Registry.CurrentUser.OpenSubKey(_sRegKey_Run, false);
                 sReturn = _regKey.GetValue(_sAppName).ToString();
                 if (string.IsNullOrEmpty(sReturn))
                 {
