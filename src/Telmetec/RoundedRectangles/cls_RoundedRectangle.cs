@@ -72,7 +72,7 @@ namespace Telmetec.RoundedRectangles
             // previous one, so this order gives the outline.
             path.StartFigure();
             // Top Left corner
-            if (((int)(RectangleCorners.TopLeft & corners) == (int)RectangleCorners.TopLeft))
+            if ((RectangleCorners.TopLeft & corners) == RectangleCorners.TopLeft)
             {
                 path.AddArc(Bounds.X, Bounds.Y, CornerRadius, CornerRadius, 180, 90);
             }
@@ -84,7 +84,7 @@ namespace Telmetec.RoundedRectangles
 
 
             // Top Right corner
-            if (((int)(RectangleCorners.TopRight & corners) == (int)RectangleCorners.TopRight))
+            if ((RectangleCorners.TopRight & corners) == RectangleCorners.TopRight)
             {
                 path.AddArc((Bounds.X + Bounds.Width) - CornerRadius, Bounds.Y, CornerRadius, CornerRadius, 270, 90);
             }
@@ -96,7 +96,7 @@ namespace Telmetec.RoundedRectangles
 
 
             // Bottom Right corner
-            if (((int)(RectangleCorners.BottomRight & corners) == (int)RectangleCorners.BottomRight))
+            if ((RectangleCorners.BottomRight & corners) == RectangleCorners.BottomRight)
             {
                 path.AddArc((Bounds.X + Bounds.Width) - CornerRadius, (Bounds.Y + Bounds.Height) - CornerRadius, CornerRadius, CornerRadius, 0, 90);
             }
@@ -107,7 +107,7 @@ namespace Telmetec.RoundedRectangles
             }
 
             // Bottom Left corner
-            if (((int)(RectangleCorners.BottomLeft & corners) == (int)RectangleCorners.BottomLeft))
+            if ((RectangleCorners.BottomLeft & corners) == RectangleCorners.BottomLeft)
             {
                 path.AddArc((Bounds.X), (Bounds.Y + Bounds.Height) - CornerRadius, CornerRadius, CornerRadius, 90, 90);
             }

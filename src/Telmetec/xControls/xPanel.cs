@@ -475,7 +475,7 @@ namespace Telmetec.xControls
                 // -1 marks "no image". _SizeWidth and _SizeHeight divide or multiply by this value
                 // in Ratio mode, so it must be refreshed whenever the image changes.
                 if (_my_Image == null) _ImageRatio = -1;
-                else _ImageRatio = (double)_my_Image.Width / (double)_my_Image.Height;
+                else _ImageRatio = (double)_my_Image.Width / _my_Image.Height;
 
                 _pictureBox.Image = _my_Image;
                 _pictureBox.Visible = (_my_Image != null);
