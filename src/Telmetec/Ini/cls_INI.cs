@@ -108,7 +108,7 @@ namespace Telmetec.Ini
                 {
                     _sDir = "";
                     _sFile = "";
-                    throw new Exception(("INI Filename does not exist !" + ("\n<" + l_Filename) + ">"));
+                    throw new Exception("INI Filename does not exist !\n<" + l_Filename + ">");
                 }
             }
             else if (!System.IO.Directory.Exists(_sDir))
@@ -122,7 +122,7 @@ namespace Telmetec.Ini
                     string l_sFolder = _sDir;
                     _sDir = "";
                     _sFile = "";
-                    throw new Exception(("Cannot create INI folder " + ("<" + l_sFolder)) + ("> " + ("!" + ("\n" + ex.Message))));
+                    throw new Exception("Cannot create INI folder <" + l_sFolder + "> !\n" + ex.Message);
                 }
             }
             // FileName is set only after every check has passed, so an instance that exists always
